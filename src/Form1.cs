@@ -7,16 +7,8 @@ using System.Windows.Forms;
 using System.IO;
 
 using GorgonLibrary;
-using GorgonLibrary.Sprites;
 using GorgonLibrary.Graphics;
 using GorgonLibrary.InputDevices;
-using GorgonLibrary.IO;
-using GorgonLibrary.GUI;
-using GorgonLibrary.Audio;
-using GorgonLibrary.Animantion;
-using GorgonLibrary.Animation;
-using GorgonLibrary.Math;
-using GorgonLibrary.Math.Geometry;
 
 namespace HOGEngine
 {

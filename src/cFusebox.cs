@@ -2,7 +2,6 @@ using System.Runtime.Serialization;
 
 using GorgonLibrary;
 using GorgonLibrary.Graphics;
-using GorgonLibrary.Renderers;
 using GorgonLibrary.InputDevices;
 
 namespace HOGEngine

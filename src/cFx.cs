@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using System.Xml;
 using GorgonLibrary;
 using GorgonLibrary.Graphics;
-using GorgonLibrary.Renderers;
 
 namespace HOGEngine
 {

@@ -5,7 +5,6 @@ using System.Threading;
 
 
 using GorgonLibrary;
-using GorgonLibrary.Native;
 using GorgonLibrary.Graphics;
 using GorgonLibrary.InputDevices;
 

@@ -2,7 +2,6 @@ using System;
 
 using GorgonLibrary;
 using GorgonLibrary.Graphics;
-using GorgonLibrary.Sounds;
 using GorgonLibrary.FileSystems;
 
 using System.Windows.Forms;

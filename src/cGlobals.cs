@@ -35,6 +35,11 @@ namespace HOGEngine
 		public static Font fontForObjectsName = null;
 		public static int difResX;
 		/// <summary>
+		/// Width of the 1280-wide layout that every screen coordinate is written for; difResX shifts
+		/// it onto a 1024-wide screen.
+		/// </summary>
+		public const int screenWidth = 1280;
+		/// <summary>
 		/// Random.Next excludes max, so randomNumber(0, 3) returns 0, 1 or 2.
 		/// </summary>
 		public static int randomNumber(int min, int max)

@@ -1,7 +1,6 @@
 using System.Runtime.Serialization;
 using GorgonLibrary;
 using GorgonLibrary.Graphics;
-using GorgonLibrary.Renderers;
 
 namespace HOGEngine
 {

@@ -3,7 +3,6 @@ using System.Runtime.Serialization;
 using System.Xml;
 using GorgonLibrary;
 using GorgonLibrary.Graphics;
-using GorgonLibrary.Input;
 
 
 namespace HOGEngine
