@@ -139,10 +139,6 @@ namespace GorgonLibrary
 			canvas.TextRenderingHint = System.Drawing.Text.TextRenderingHint.AntiAlias;
 		}
 
-		public int Width { get { return buffer.Width; } }
-
-		public int Height { get { return buffer.Height; } }
-
 		/// <summary>Windowed: the client area is the back buffer's size; otherwise the form fills the screen.</summary>
 		public bool Windowed
 		{

@@ -1,0 +1,156 @@
+using System;
+using System.Diagnostics;
+using System.Drawing;
+using System.IO;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace HOGEngine.Tests
+{
+    /// <summary>
+    /// Runs the game's own window in the test process, from the run folder beside the tests, with
+    /// a fresh application-data folder for its profiles and saves. Clicks and keys go through the
+    /// form's own events, as the player's do.
+    /// </summary>
+    sealed class GameDriver : IDisposable
+    {
+        public readonly Form1 Form;
+        public readonly string AppData;
+
+        public GameDriver(string appData = null)
+        {
+            AppData = appData ?? Path.Combine(Path.GetTempPath(), "hog-tests-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(AppData);
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", AppData);
+            Environment.CurrentDirectory = RunFolder;
+            Form = new Form1();
+            Form.Show();
+            Frames(2);
+        }
+
+        public static string RunFolder
+        {
+            get { return Path.GetDirectoryName(typeof(GameDriver).Assembly.Location); }
+        }
+
+        /// <summary>The folder the game keeps its profiles and saves in.</summary>
+        public string SaveFolder
+        {
+            get { return Directory.GetDirectories(AppData)[0]; }
+        }
+
+        public cMainMenu Menu
+        {
+            get { return (cMainMenu)Field(Form, "myMenu"); }
+        }
+
+        public static object Field(object owner, string name)
+        {
+            return owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(owner);
+        }
+
+        /// <summary>Runs the window's frames until done() holds, failing after the given time.</summary>
+        public void Wait(Func<bool> done, double seconds = 20)
+        {
+            Stopwatch watch = Stopwatch.StartNew();
+            while (!done())
+            {
+                Assert.True(watch.Elapsed.TotalSeconds < seconds, "timed out waiting for the game");
+                Application.DoEvents();
+                Thread.Sleep(5);
+            }
+        }
+
+        public void Frames(int count)
+        {
+            for (int i = 0; i < count; i++)
+            {
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+        }
+
+        void Raise(string method, EventArgs e)
+        {
+            typeof(Control).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Form, new object[] { e });
+        }
+
+        /// <summary>A point of the game's 1280x768 screen in the window, which may fill the display.</summary>
+        Point ToWindow(int x, int y)
+        {
+            return new Point(x * Form.ClientSize.Width / 1280, y * Form.ClientSize.Height / 768);
+        }
+
+        public void Move(int x, int y, MouseButtons buttons = MouseButtons.None)
+        {
+            Point point = ToWindow(x, y);
+            Raise("OnMouseMove", new MouseEventArgs(buttons, 0, point.X, point.Y, 0));
+        }
+
+        public void Click(int x, int y)
+        {
+            Move(x, y);
+            Point point = ToWindow(x, y);
+            Raise("OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, point.X, point.Y, 0));
+            Frames(2);
+        }
+
+        public void Key(Keys key)
+        {
+            Raise("OnKeyDown", new KeyEventArgs(key));
+        }
+
+        public void Type(string letters)
+        {
+            foreach (char letter in letters)
+            {
+                Key(letter == ' ' ? Keys.Space : (Keys)char.ToUpperInvariant(letter));
+            }
+        }
+
+        /// <summary>Skips the logos, which the start test watches, and lands where they lead.</summary>
+        public void SkipLogos()
+        {
+            Menu.menuState = "titlescreen2";
+            Wait(() => Menu.menuState != "titlescreen2");
+        }
+
+        /// <summary>Creates a profile on the new-profile screen, as a player types it.</summary>
+        public void CreateProfile(string name)
+        {
+            Assert.Equal("newprofile", Menu.menuState);
+            Type(name);
+            Key(Keys.Return);
+            Assert.Equal("mainmenu", Menu.menuState);
+        }
+
+        /// <summary>The colour the window shows at a point of the game's screen.</summary>
+        public Color ScreenPixel(int x, int y)
+        {
+            Frames(3);
+            Point onScreen = Form.PointToScreen(ToWindow(x, y));
+            using (Bitmap pixel = new Bitmap(1, 1))
+            {
+                using (Graphics g = Graphics.FromImage(pixel))
+                {
+                    g.CopyFromScreen(onScreen, Point.Empty, new Size(1, 1));
+                }
+                return pixel.GetPixel(0, 0);
+            }
+        }
+
+        public void Dispose()
+        {
+            if (!Form.IsDisposed)
+            {
+                Form.Close();
+                Form.Dispose();
+            }
+            Directory.Delete(AppData, true);
+        }
+    }
+}
