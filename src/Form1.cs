@@ -1829,6 +1829,7 @@ namespace HOGEngine
                 if (foundSomething == 0)
                 {
                     cGlobals.myMedia.playSound("click_miss");
+                    checkForPenalty();
                 }
             }
 

@@ -321,6 +321,7 @@ namespace HOGEngine
             barLockpickMinigame = 0;
             museumHackMinigame = 0;
             policeHackMinigame = 0;
+            messageAboutMapShow = 0;
 
             // Opening Scene
             myScene[15].isDisabled = 1;
@@ -949,8 +950,7 @@ namespace HOGEngine
                 if (sceneFishied == 0) //HO Game in ParkCombine
                 {
                     cGlobals.myGui.setDialog(71, 1); //Dialog after Found File
-                    // In level 9 this sets the level-8 objective flag, not a level-9 one.
-                    objLevel8FindClueInCemetery = 1; //Accomplish Level 8 Objective
+                    objLevel9FindClueInPark = 1; //Accomplish Level 9 Objective
                     msgFinishScene = 18;
                     
                 }

@@ -221,6 +221,7 @@ namespace HOGEngine
 			switch(level)
 			{
 				case 1:
+					myGameFlow.myChest = new cChest();
 					myGameFlow.myShelf.createObjects();
 					myGameFlow.myFusebox.createObjects();
 					break;

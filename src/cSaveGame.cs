@@ -13,15 +13,22 @@ namespace HOGEngine
     {
         public string name;
 
+        /// <summary>
+        /// The chapter loader saves on its own thread, and closing the window saves too, so saves
+        /// take turns on the file.
+        /// </summary>
         public void save()
         {
-            string file = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\GirlsWithSecretsAdventure\\" + cGlobals.myProfile[cGlobals.currentProfile].saveGameFileName + ".SAVE";
-            // FileMode.Create replaces any earlier save. The folder must already exist, or this
-            // throws.
-            FileStream writer = new FileStream(file, FileMode.Create);
-            DataContractSerializer ser = new DataContractSerializer(typeof(cGameFlow));
-            ser.WriteObject(writer, cGlobals.myGameFlow);
-            writer.Close();
+            lock (this)
+            {
+                string file = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\GirlsWithSecretsAdventure\\" + cGlobals.myProfile[cGlobals.currentProfile].saveGameFileName + ".SAVE";
+                // FileMode.Create replaces any earlier save. The folder must already exist, or this
+                // throws.
+                FileStream writer = new FileStream(file, FileMode.Create);
+                DataContractSerializer ser = new DataContractSerializer(typeof(cGameFlow));
+                ser.WriteObject(writer, cGlobals.myGameFlow);
+                writer.Close();
+            }
         }
 
         public void load()

@@ -41,6 +41,7 @@ namespace HOGEngine
         public void createObjects()
         {
             bulletState = new int[6];
+            allBullets = 0;
 
             for (int i = 0; i < 6; i++)
             {

@@ -5,6 +5,7 @@ using System.IO;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
+using GorgonLibrary;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -126,6 +127,105 @@ namespace HOGEngine.Tests
             Type(name);
             Key(Keys.Return);
             Assert.Equal("mainmenu", Menu.menuState);
+        }
+
+        public cGameFlow Flow
+        {
+            get { return cGlobals.myGameFlow; }
+        }
+
+        public cScene Scene
+        {
+            get { return Flow.myScene[Flow.gameSceneID]; }
+        }
+
+        /// <summary>Makes a profile and starts a new game from the main menu, up to its first scene.</summary>
+        public void NewGame(string profile = "TESTER")
+        {
+            SkipLogos();
+            CreateProfile(profile);
+            Click(1000, 350);
+            Wait(() => Flow.gameState == "ingame" && Flow.inLoading == 0);
+        }
+
+        /// <summary>Pages through the story and the tutorial messages with clicks.</summary>
+        public void SkipStory()
+        {
+            while (Flow.inStory != 0 || cGlobals.myGameUI.isTutorialShown == 1)
+            {
+                Click(640, 300);
+            }
+        }
+
+        /// <summary>Clicks the middle of the current scene's hotspot that leads to the given scene.</summary>
+        public void Go(int scene)
+        {
+            foreach (cHotspot hotspot in Scene.hotspot)
+            {
+                if (hotspot.sceneGoTo == scene)
+                {
+                    Click((hotspot.rect[0] + hotspot.rect[2]) / 2, (hotspot.rect[1] + hotspot.rect[5]) / 2);
+                    return;
+                }
+            }
+            Assert.Fail("no hotspot to scene " + scene);
+        }
+
+        /// <summary>Picks the named item from the inventory bar.</summary>
+        public void Select(string item)
+        {
+            Frames(2);
+            foreach (cInventoryIcon icon in Flow.myIcon)
+            {
+                if (icon.name == item && icon.slotNumberOnScreen != 0)
+                {
+                    Click(407 + 107 * (icon.slotNumberOnScreen - 1) + 40, 715);
+                    Assert.Equal(item, cGlobals.mouseSelection);
+                    return;
+                }
+            }
+            Assert.Fail(item + " is not in the inventory bar");
+        }
+
+        public bool Holds(int icon)
+        {
+            return Flow.myIcon[icon].slotNumberInInvetory != 0;
+        }
+
+        public void ClickObject(cHO item)
+        {
+            Click(item.PosX + (int)item.Spr.Width / 2, item.PosY + (int)item.Spr.Height / 2);
+        }
+
+        /// <summary>Finds every listed object of the current search, then waits for it to end.</summary>
+        public void FindAll()
+        {
+            Assert.Equal("inhoscene", Flow.gameState);
+            cScene search = Scene;
+            foreach (cHO item in search.hObject)
+            {
+                if (item.isHO == 1 && item.isVisible == 1)
+                {
+                    ClickObject(item);
+                }
+            }
+            Wait(() => search.isDone == 1);
+        }
+
+        /// <summary>Clicks the OK button of the message box that is up.</summary>
+        public void Ok()
+        {
+            Vector2D ok = cGlobals.myGameUI.isMessageShown == 1 ? cGlobals.myGameUI.posOKClear : cGlobals.myGameUI.posOKFound;
+            Click((int)ok.X + 40, (int)ok.Y + 19);
+        }
+
+        /// <summary>Pages through the dialog that is open.</summary>
+        public void CloseDialog()
+        {
+            while (Flow.inDialog != 0)
+            {
+                Click(640, 300);
+            }
         }
 
         /// <summary>The colour the window shows at a point of the game's screen.</summary>
