@@ -89,9 +89,7 @@ namespace HOGEngine.Tests
                 game.Ok();
                 Assert.Equal(1, game.Flow.objLevel1Clue2);
                 game.Click(640, 300);
-                game.Click(1220, 700);
-                game.Wait(() => game.Flow.gameLevelID == 2 && game.Flow.gameState == "ingame");
-                game.Wait(() => File.Exists(Path.Combine(game.SaveFolder, "TESTER.SAVE")));
+                game.NextChapter();
             }
         }
     }

@@ -228,6 +228,67 @@ namespace HOGEngine.Tests
             }
         }
 
+        /// <summary>
+        /// Starts a new game and leaves the chapter before the given one through the map button,
+        /// with the items the earlier chapters leave in the inventory.
+        /// </summary>
+        public void StartChapter(int chapter, params int[] items)
+        {
+            NewGame();
+            SkipStory();
+            for (int icon = 0; icon < Flow.myIcon.Length; icon++)
+            {
+                Flow.removeObjectFromInventory(icon);
+            }
+            foreach (int icon in items)
+            {
+                Flow.addObjectInInventory(icon);
+            }
+            string done = "objLevel" + (chapter - 1);
+            foreach (FieldInfo field in typeof(cGameFlow).GetFields())
+            {
+                if (field.Name.StartsWith(done) && !char.IsDigit(field.Name[done.Length]))
+                {
+                    field.SetValue(Flow, 1);
+                }
+            }
+            Flow.gameLevelID = chapter - 1;
+            NextChapter();
+        }
+
+        /// <summary>Clicks the map button and waits until the next chapter is loaded and saved.</summary>
+        public void NextChapter()
+        {
+            int chapter = Flow.gameLevelID + 1;
+            Click(1220, 700);
+            WaitForChapter(chapter);
+        }
+
+        public void WaitForChapter(int chapter)
+        {
+            string save = Path.Combine(SaveFolder, cGlobals.myProfile[cGlobals.currentProfile].saveGameFileName + ".SAVE");
+            Wait(() =>
+            {
+                lock (cGlobals.mySaveGame)
+                {
+                    return File.Exists(save) && File.ReadAllText(save).Contains("<gameLevelID>" + chapter + "</gameLevelID>");
+                }
+            });
+            Wait(() => Flow.gameLevelID == chapter && Flow.gameState != "menu");
+            Frames(2);
+        }
+
+        /// <summary>Types the keypad's code and waits for the check.</summary>
+        public void SolveHack(cHack hack, int nextScene)
+        {
+            int[][] keys = { new[] { 931, 570 }, new[] { 870, 512 }, new[] { 931, 512 }, new[] { 991, 512 }, new[] { 870, 455 }, new[] { 931, 455 }, new[] { 991, 455 }, new[] { 870, 399 }, new[] { 931, 399 }, new[] { 991, 399 } };
+            foreach (int digit in (int[])Field(hack, "secretCode"))
+            {
+                Click(keys[digit][0], keys[digit][1]);
+            }
+            Wait(() => Flow.gameSceneID == nextScene, 15);
+        }
+
         /// <summary>The colour the window shows at a point of the game's screen.</summary>
         public Color ScreenPixel(int x, int y)
         {
