@@ -18,6 +18,9 @@ namespace HOGEngine.Tests
                 Assert.Equal(8, game.Flow.globalDialogID);
                 game.CloseDialog();
                 Assert.Equal(0, game.Flow.myScene[5].isDisabled);
+                game.Click(455, 344);
+                Assert.Equal(16, game.Flow.globalDialogID);
+                game.CloseDialog();
                 game.Go(0);
                 game.Go(5);
                 game.FindAll();
@@ -82,6 +85,11 @@ namespace HOGEngine.Tests
                 game.Select("Hacking Device");
                 game.Go(7);
                 Assert.Equal("inminigame", game.Flow.gameState);
+                game.Click(991, 399);
+                foreach (int x in new[] { 870, 870, 870, 870 }) game.Click(x, 399);
+                game.Wait(() => (int)GameDriver.Field(game.Flow.myHack, "idSlot") == 0, 8);
+                Assert.Equal(7, game.Flow.gameSceneID);
+                Assert.Equal(new[] { 9, 7, 7, 7, 7 }, (int[])GameDriver.Field(game.Flow.myHack, "previousCode"));
                 game.SolveHack(game.Flow.myHack, 4);
                 game.Go(5);
                 game.FindAll();

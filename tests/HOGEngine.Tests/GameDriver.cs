@@ -22,6 +22,9 @@ namespace HOGEngine.Tests
         public readonly Form1 Form;
         public readonly string AppData;
 
+        /// <summary>Leaves the application-data folder for a later start of the game.</summary>
+        public bool KeepAppData;
+
         public GameDriver(string appData = null)
         {
             AppData = appData ?? Path.Combine(Path.GetTempPath(), "hog-tests-" + Guid.NewGuid().ToString("N"));
@@ -311,7 +314,10 @@ namespace HOGEngine.Tests
                 Form.Close();
                 Form.Dispose();
             }
-            Directory.Delete(AppData, true);
+            if (!KeepAppData)
+            {
+                Directory.Delete(AppData, true);
+            }
         }
     }
 }
