@@ -100,16 +100,13 @@ namespace HOGEngine.Tests
                 Assert.Equal("bar", GameDriver.Field(cGlobals.myMedia, "musicTrack"));
             }
         }
-    
+
         [Fact]
         public void SearchesFindListedObjectsBlockQuickMissesAndGiveHints()
         {
             using (GameDriver game = new GameDriver())
             {
-                game.NewGame();
-                game.SkipStory();
-                game.Flow.amysHouseFrontDoorIsOpen = 1;
-                game.Go(1);
+                game.EnterTheHouse();
                 game.Go(4);
                 game.Go(8);
                 cScene search = game.Scene;
@@ -151,10 +148,7 @@ namespace HOGEngine.Tests
         {
             using (GameDriver game = new GameDriver())
             {
-                game.NewGame();
-                game.SkipStory();
-                game.Flow.amysHouseFrontDoorIsOpen = 1;
-                game.Go(1);
+                game.EnterTheHouse();
                 game.Go(3);
                 game.Click(630, 310);
                 Assert.True(game.Holds(12));
@@ -194,10 +188,7 @@ namespace HOGEngine.Tests
         {
             using (GameDriver game = new GameDriver())
             {
-                game.NewGame();
-                game.SkipStory();
-                game.Flow.amysHouseFrontDoorIsOpen = 1;
-                game.Go(1);
+                game.EnterTheHouse();
                 game.Go(4);
                 game.Go(11);
                 game.Click(80, 70);
@@ -216,11 +207,8 @@ namespace HOGEngine.Tests
         {
             using (GameDriver game = new GameDriver())
             {
-                game.NewGame();
-                game.SkipStory();
-                game.Flow.amysHouseFrontDoorIsOpen = 1;
+                game.EnterTheHouse();
                 game.Flow.amysHouseBasementDoorIsOpen = 1;
-                game.Go(1);
                 game.Go(9);
                 game.Go(10);
                 game.Click(787, 503);

@@ -160,6 +160,15 @@ namespace HOGEngine.Tests
             }
         }
 
+        /// <summary>Starts a new game past its story, with the front door open, in the hallway.</summary>
+        public void EnterTheHouse()
+        {
+            NewGame();
+            SkipStory();
+            Flow.amysHouseFrontDoorIsOpen = 1;
+            Go(1);
+        }
+
         /// <summary>Clicks the middle of the current scene's hotspot that leads to the given scene.</summary>
         public void Go(int scene)
         {
