@@ -98,6 +98,17 @@ namespace HOGEngine.Tests
                 game.NextChapter();
                 Assert.Equal(1, cGlobals.isMusicPlayng);
                 Assert.Equal("bar", GameDriver.Field(cGlobals.myMedia, "musicTrack"));
+
+                game.CloseDialog();
+                game.Click(190, 720);
+                game.Click(650, 320);
+                game.Click(1000, 350);
+                Assert.Equal("newgameconfirm", game.Menu.menuState);
+                game.Click(650, 520);
+                game.Wait(() => game.Flow.gameState == "ingame" && game.Flow.inLoading == 0);
+                Assert.Equal(1, game.Flow.gameLevelID);
+                Assert.Equal(new[] { 2, 0, 1, 2 }, game.Flow.myChest.slot);
+                Assert.Equal(0, game.Flow.messageAboutMapShow);
             }
         }
 

@@ -90,5 +90,14 @@ namespace HOGEngine.Tests
             search.chooseHO();
             Assert.Equal(0, search.objectsToBeFound);
         }
+    
+        [Fact]
+        public void ANewChapterStartsItsLockpickUnsolved()
+        {
+            cGameFlow flow = NewFlow(2, 7);
+            flow.myLockpick.allBullets = 6;
+            cGlobals.initMinigames(2);
+            Assert.Equal(0, flow.myLockpick.allBullets);
+        }
     }
 }
