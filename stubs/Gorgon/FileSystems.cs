@@ -9,13 +9,10 @@ namespace GorgonLibrary.FileSystems
 {
 	public class FileSystemProvider
 	{
-		internal string name;
-
 		/// <summary>Registers the provider that the plug-in at this path holds.</summary>
 		public static void Load(string path)
 		{
-			FileSystemProvider provider = new FileSystemProvider { name = "Gorgon.BZip2FileSystem" };
-			FileSystemProviderCache.Providers[provider.name] = provider;
+			FileSystemProviderCache.Providers["Gorgon.BZip2FileSystem"] = new FileSystemProvider();
 		}
 	}
 

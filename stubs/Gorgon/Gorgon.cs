@@ -75,10 +75,7 @@ namespace GorgonLibrary
 
 	public enum BackBufferFormats
 	{
-		BufferRGB888,
-		BufferRGB565,
-		BufferRGB555,
-		BufferRGB101010A2
+		BufferRGB888
 	}
 
 	public class VideoMode
