@@ -381,7 +381,7 @@ namespace HOGEngine
             // the barrier made by ribbons
             imageSecurityBarrier = Image.FromFileSystem(cGlobals.bzipFS, "\\images\\scenes\\security_barrier_189x506.png");
             spriteSecurityBarrier = new Sprite("spriteSecurityBarrier", imageSecurityBarrier);
-            spriteSecurityBarrier.SetPosition(89 - cGlobals.difResX, 506);
+            spriteSecurityBarrier.SetPosition(189 - cGlobals.difResX, 506);
 
             // flashlight image
             imageFlashlight = Image.FromFileSystem(cGlobals.bzipFS, "\\images\\scenes\\light_over.png");
@@ -1454,6 +1454,9 @@ namespace HOGEngine
                         else if (barHasBroom == 1 && barHasBroom == 1)
                         {
                             barQuestBroom = 2;
+                            // Set with the hand-over, so a save made while dialogs 18-20 are up
+                            // keeps the chapter's exit open.
+                            objLevel2FindBroom = 1;
                             barHasBroom = 0;
                             removeObjectFromInventory(9);
                             cGlobals.myGui.setDialog(18, 4);

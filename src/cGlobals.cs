@@ -117,7 +117,7 @@ namespace HOGEngine
             {
                 myGameFlow.addObjectInInventory(10);
                 myGameFlow.myScene[5].isDisabled = 1;
-                myGui.setDialog(73, 1);
+                myGui.setDialog(79, 1);
             }
 		}
 		

@@ -749,8 +749,8 @@ namespace HOGEngine
                                                         {
 
                                                             // The skip hover frame is applied only when
-                                                            // progressSkip equals 60.
-                                                            if (cGlobals.myGameFlow.progressSkip == 60)
+                                                            // progressSkip has reached its cap of 59.
+                                                            if (cGlobals.myGameFlow.progressSkip == 59)
                                                             {
                                                                 spriteSkipButton.ImageOffset = vectorSkipButtonHover;
                                                             }

@@ -257,7 +257,7 @@ namespace HOGEngine
 
       imageMenuAchievement3 = Image.FromFileSystem(cGlobals.bzipFS, @"\menu\d-666x194.png");
       spriteMenuAchievement3 = new Sprite("imageMenuAchievement3", imageMenuAchievement3);
-      spriteMenuAchievement3.SetPosition(666 - cGlobals.difResX, 197);
+      spriteMenuAchievement3.SetPosition(666 - cGlobals.difResX, 194);
 
       imageMenuAchievement4 = Image.FromFileSystem(cGlobals.bzipFS, @"\menu\c-350x387.png");
       spriteMenuAchievement4 = new Sprite("imageMenuAchievement4", imageMenuAchievement4);

@@ -24,10 +24,11 @@ namespace HOGEngine
                 string file = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\GirlsWithSecretsAdventure\\" + cGlobals.myProfile[cGlobals.currentProfile].saveGameFileName + ".SAVE";
                 // FileMode.Create replaces any earlier save. The folder must already exist, or this
                 // throws.
-                FileStream writer = new FileStream(file, FileMode.Create);
-                DataContractSerializer ser = new DataContractSerializer(typeof(cGameFlow));
-                ser.WriteObject(writer, cGlobals.myGameFlow);
-                writer.Close();
+                using (FileStream writer = new FileStream(file, FileMode.Create))
+                {
+                    DataContractSerializer ser = new DataContractSerializer(typeof(cGameFlow));
+                    ser.WriteObject(writer, cGlobals.myGameFlow);
+                }
             }
         }
 
@@ -35,14 +36,14 @@ namespace HOGEngine
         {
             string file = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\GirlsWithSecretsAdventure\\" + cGlobals.myProfile[cGlobals.currentProfile].saveGameFileName + ".SAVE";
             DataContractSerializer ser = new DataContractSerializer(typeof(cGameFlow));
-            FileStream reader = new FileStream(file, FileMode.Open);
-            XmlDictionaryReader xmlReader = XmlDictionaryReader.CreateTextReader(reader, new XmlDictionaryReaderQuotas());
-            // Replaces the global game flow object outright. Objects that kept the old instance
-            // will not see the loaded one. Non-serialised fields such as images come back null and
-            // must be reloaded.
-            cGlobals.myGameFlow = (cGameFlow)ser.ReadObject(xmlReader, true);
-            xmlReader.Close();
-            reader.Close();
+            using (FileStream reader = new FileStream(file, FileMode.Open))
+            using (XmlDictionaryReader xmlReader = XmlDictionaryReader.CreateTextReader(reader, new XmlDictionaryReaderQuotas()))
+            {
+                // Replaces the global game flow object outright. Objects that kept the old instance
+                // will not see the loaded one. Non-serialised fields such as images come back null and
+                // must be reloaded.
+                cGlobals.myGameFlow = (cGameFlow)ser.ReadObject(xmlReader, true);
+            }
         }
     }
 }

@@ -77,8 +77,7 @@ namespace HOGEngine
         /// <summary>
         /// Reads scenes\&lt;levelID&gt;\&lt;tmpSceneName&gt;.xml under the current directory, then
         /// loads graphics. Any exception, including a missing file, a missing element or a number
-        /// that does not fit, is swallowed. The scene is then left partly filled and loadGraphics
-        /// may not have run.
+        /// that does not fit, is thrown on, wrapped in one that names the scene and chapter.
         /// </summary>
         public void loadScene(string tmpSceneName)
         {
@@ -131,7 +130,7 @@ namespace HOGEngine
 
                     sceneName = sceneNameTemp;
                     // Convert.ToInt16 throws on values outside -32768..32767 or on non-numeric
-                    // text. That throw lands in the empty catch below.
+                    // text. That throw lands in the catch below.
                     sceneType = Convert.ToInt16(sceneTypeTemp);
                     scenePictureFileName = scenePictureFileNameTemp;
                     sceneFolderItems = sceneFolderItemsTemp;
@@ -241,12 +240,12 @@ namespace HOGEngine
                     }
                 }
 
-                // Runs only if every element above parsed. Otherwise the catch skips it and the
-                // background stays unset.
+                // Runs only if every element above parsed.
                 loadGraphics();
             }
-            catch (System.Exception)
+            catch (System.Exception e)
             {
+                throw new System.Exception("Scene " + tmpSceneName + " of chapter " + cGlobals.myGameFlow.gameLevelID + " could not be loaded", e);
             }
         }
 

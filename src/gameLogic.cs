@@ -630,9 +630,10 @@ namespace HOGEngine
             {
                 int mapPosX, mapPosY;
                 // Pixel to grid cell. For example, with difResX 0, mX 500 and mY 500 give column
-                // (500-400)/32 = 3 and row (500-160)/32 = 10.
-                mapPosX = (cGlobals.mX - 400 + cGlobals.difResX) / 32;
-                mapPosY = (cGlobals.mY - 160) / 32;
+                // (500-400)/32 = 3 and row (500-160)/32 = 10. Rounding down puts a click left of or
+                // above the grid in column or row -1, outside it.
+                mapPosX = (int)Math.Floor((cGlobals.mX - 400 + cGlobals.difResX) / 32.0);
+                mapPosY = (int)Math.Floor((cGlobals.mY - 160) / 32.0);
 
                 int chki;
 

@@ -56,8 +56,8 @@ namespace HOGEngine.Tests
                 game.Go(1);
                 game.Click(455, 344);
                 Assert.Equal(18, game.Flow.globalDialogID);
-                game.CloseDialog();
                 Assert.Equal(1, game.Flow.objLevel2FindBroom);
+                game.CloseDialog();
                 game.NextChapter();
             }
         }
@@ -73,6 +73,9 @@ namespace HOGEngine.Tests
                 game.Ok();
                 Assert.True(game.Holds(10));
                 game.Go(1);
+                // The barrier's placeholder is red and stands from x 189, over the guard's left side.
+                Assert.NotEqual(System.Drawing.Color.FromArgb(192, 48, 48), game.ScreenPixel(170, 536));
+                Assert.Equal(System.Drawing.Color.FromArgb(192, 48, 48), game.ScreenPixel(470, 536));
                 game.Click(500, 600);
                 Assert.Equal(22, game.Flow.globalDialogID);
                 game.CloseDialog();

@@ -92,6 +92,14 @@ namespace HOGEngine.Tests
         }
     
         [Fact]
+        public void AScenesFileThatCannotBeReadStopsTheLoadAndNamesIt()
+        {
+            NewFlow(1, 17);
+            Exception error = Assert.Throws<Exception>(() => new cScene().loadScene("scene17"));
+            Assert.Contains("scene17", error.Message);
+        }
+
+        [Fact]
         public void ANewChapterStartsItsLockpickUnsolved()
         {
             cGameFlow flow = NewFlow(2, 7);
