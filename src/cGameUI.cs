@@ -65,38 +65,38 @@ namespace HOGEngine
         public void loadGraphics()
         {
             //Tutorial Messages
-            imageTutorial1 = (GorgonLibrary.Graphics.Image)GorgonLibrary.Graphics.Image.FromFileSystem(cGlobals.bzipFS, @"\images\gui\tutorial\en\tooltip_menu.png");
+            imageTutorial1 = GorgonLibrary.Graphics.Image.FromFileSystem(cGlobals.bzipFS, @"\images\gui\tutorial\en\tooltip_menu.png");
             spriteTutorial1 = new GorgonLibrary.Graphics.Sprite("uiTutorialMenu", imageTutorial1);
             // Only X is shifted by difResX; every Y stays fixed. For example, with difResX 80 this
             // tooltip sits at X 69.
             spriteTutorial1.SetPosition(149 - cGlobals.difResX, 490);
 
-            imageTutorial2 = (GorgonLibrary.Graphics.Image)GorgonLibrary.Graphics.Image.FromFileSystem(cGlobals.bzipFS, @"\images\gui\tutorial\en\tooltip_objectives.png");
+            imageTutorial2 = GorgonLibrary.Graphics.Image.FromFileSystem(cGlobals.bzipFS, @"\images\gui\tutorial\en\tooltip_objectives.png");
             spriteTutorial2 = new GorgonLibrary.Graphics.Sprite("uiTutorialObjectives", imageTutorial2);
             spriteTutorial2.SetPosition(272 - cGlobals.difResX, 490);
 
-            imageTutorial3 = (GorgonLibrary.Graphics.Image)GorgonLibrary.Graphics.Image.FromFileSystem(cGlobals.bzipFS, @"\images\gui\tutorial\en\tooltip_hint.png");
+            imageTutorial3 = GorgonLibrary.Graphics.Image.FromFileSystem(cGlobals.bzipFS, @"\images\gui\tutorial\en\tooltip_hint.png");
             spriteTutorial3 = new GorgonLibrary.Graphics.Sprite("uiTutorialHint", imageTutorial3);
             spriteTutorial3.SetPosition(719 - cGlobals.difResX, 490);
 
-            imageTutorial4 = (GorgonLibrary.Graphics.Image)GorgonLibrary.Graphics.Image.FromFileSystem(cGlobals.bzipFS, @"\images\gui\tutorial\en\tooltip_mapX608Y490.png");
+            imageTutorial4 = GorgonLibrary.Graphics.Image.FromFileSystem(cGlobals.bzipFS, @"\images\gui\tutorial\en\tooltip_mapX608Y490.png");
             spriteTutorial4 = new GorgonLibrary.Graphics.Sprite("uiTutorialMap", imageTutorial4);
             spriteTutorial4.SetPosition(608 - cGlobals.difResX, 490);
 
-            imageTutorial5 = (GorgonLibrary.Graphics.Image)GorgonLibrary.Graphics.Image.FromFileSystem(cGlobals.bzipFS, @"\images\gui\tutorial\en\tooltip_spark.png");
+            imageTutorial5 = GorgonLibrary.Graphics.Image.FromFileSystem(cGlobals.bzipFS, @"\images\gui\tutorial\en\tooltip_spark.png");
             spriteTutorial5 = new GorgonLibrary.Graphics.Sprite("uiTutorialSpark", imageTutorial5);
             spriteTutorial5.SetPosition(540 - cGlobals.difResX, 160);
 
             //Message Boxes
-            imageMessageBoxClear = (GorgonLibrary.Graphics.Image)GorgonLibrary.Graphics.Image.FromFileSystem(cGlobals.bzipFS, @"\images\gui\msgbox\en\clear_msgBox.png");
+            imageMessageBoxClear = GorgonLibrary.Graphics.Image.FromFileSystem(cGlobals.bzipFS, @"\images\gui\msgbox\en\clear_msgBox.png");
             spriteMessageBoxClear = new GorgonLibrary.Graphics.Sprite("uiMsgBoxClear", imageMessageBoxClear);
             spriteMessageBoxClear.SetPosition(429 - cGlobals.difResX, 278);
-            imageMessageBoxFound = (GorgonLibrary.Graphics.Image)GorgonLibrary.Graphics.Image.FromFileSystem(cGlobals.bzipFS, @"\images\gui\msgbox\en\msgBoxHO.png");
+            imageMessageBoxFound = GorgonLibrary.Graphics.Image.FromFileSystem(cGlobals.bzipFS, @"\images\gui\msgbox\en\msgBoxHO.png");
             spriteMessageBoxFound = new GorgonLibrary.Graphics.Sprite("uiMsgBoxFound", imageMessageBoxFound);
             spriteMessageBoxFound.SetPosition(427 - cGlobals.difResX, 220);
 
             //OK button in the MSG Boxes
-            imageOK = (GorgonLibrary.Graphics.Image)GorgonLibrary.Graphics.Image.FromFileSystem(cGlobals.bzipFS, @"\images\gui\msgbox\en\buton_OK.png");
+            imageOK = GorgonLibrary.Graphics.Image.FromFileSystem(cGlobals.bzipFS, @"\images\gui\msgbox\en\buton_OK.png");
             // The OK image is a sheet of button states stacked vertically; this sprite shows only
             // a 95x38 window of it, and ImageOffset picks which state that window shows.
             spriteOK = new GorgonLibrary.Graphics.Sprite("uiOK", imageOK, new GorgonLibrary.Vector2D(0, 0), new GorgonLibrary.Vector2D(95, 38));

@@ -193,7 +193,7 @@ namespace HOGEngine
             mouseAnimGoDown.loadAnimation("goDown");
             mouseAnimGrab.loadAnimation("grab");
             star.loadAnimation("star");
-            star.setPosition((int)cGlobals.screenWidth - 183 - cGlobals.difResX, 668);
+            star.setPosition(cGlobals.screenWidth - 183 - cGlobals.difResX, 668);
             artefact.loadAnimation("star");
             hoRegion.loadAnimation("horegion");
             minigameRegion.loadAnimation("minigameregion");
@@ -209,7 +209,7 @@ namespace HOGEngine
             // holds their top-left corners. Indices 0–6 are the charging steps and 7 is the hover
             // frame.
             spriteHintButton = new Sprite("guiHintButton", imageHintButton, new Vector2D(0,0), new Vector2D(98, 90));
-            spriteHintButton.SetPosition((int)cGlobals.screenWidth - 181 - cGlobals.difResX, 677);
+            spriteHintButton.SetPosition(cGlobals.screenWidth - 181 - cGlobals.difResX, 677);
 
             for (int i = 0; i < 8; i++)
             {
@@ -227,7 +227,7 @@ namespace HOGEngine
 
             // These must match the sprite position above, because update() tests the pointer
             // against these fields and not against the sprite.
-            posButtonHint.X = (int)cGlobals.screenWidth - 181 - cGlobals.difResX;
+            posButtonHint.X = cGlobals.screenWidth - 181 - cGlobals.difResX;
             posButtonHint.Y = 677;
             dimButtonHint.X = 98;
             dimButtonHint.Y = 90;
@@ -282,12 +282,12 @@ namespace HOGEngine
 
             imageMapButton = Image.FromFileSystem(cGlobals.bzipFS, @"\images\gui\map.png");
             spriteMapButton = new Sprite("guiMapButton", imageMapButton,new Vector2D(0,0), new Vector2D(107,117));
-            spriteMapButton.SetPosition((int)cGlobals.screenWidth - 150 - cGlobals.difResX, 657);
+            spriteMapButton.SetPosition(cGlobals.screenWidth - 150 - cGlobals.difResX, 657);
             vectorMapButtonIdle = new Vector2D(0, 0);
             vectorMapButtonHover = new Vector2D(107, 0);
             vectorMapButtonClick = new Vector2D(314, 0);
 
-            posButtonMap.X = (int)cGlobals.screenWidth - 150 - cGlobals.difResX;
+            posButtonMap.X = cGlobals.screenWidth - 150 - cGlobals.difResX;
             posButtonMap.Y = 657;
             dimButtonMap.X = 107;
             dimButtonMap.Y = 117;
@@ -898,7 +898,7 @@ namespace HOGEngine
                 // artefact's corner.
                 if (cGlobals.myGameFlow.myArtefact[i].levelID == cGlobals.myGameFlow.gameLevelID && cGlobals.myGameFlow.myArtefact[i].sceneID == cGlobals.myGameFlow.gameSceneID && cGlobals.myGameFlow.myArtefact[i].isVisible == 1)
                 {
-                    artefact.setPosition((int)cGlobals.myGameFlow.myArtefact[i].posX - 5, (int)cGlobals.myGameFlow.myArtefact[i].posY - 5);
+                    artefact.setPosition(cGlobals.myGameFlow.myArtefact[i].posX - 5, cGlobals.myGameFlow.myArtefact[i].posY - 5);
                     artefact.update();
 
                     // Every 5 seconds the sparkle is restarted. The timer is shared, so every
@@ -920,7 +920,7 @@ namespace HOGEngine
                 // decides where it is.
                 if (cGlobals.myGameFlow.myScene[cGlobals.myGameFlow.myScene[cGlobals.myGameFlow.gameSceneID].hotspot[i].sceneGoTo].sceneType == 2 && cGlobals.myGameFlow.myScene[cGlobals.myGameFlow.myScene[cGlobals.myGameFlow.gameSceneID].hotspot[i].sceneGoTo].isDone == 0 && cGlobals.myGameFlow.myScene[cGlobals.myGameFlow.myScene[cGlobals.myGameFlow.gameSceneID].hotspot[i].sceneGoTo].isDisabled == 0)
                 {
-                    hoRegion.setPosition((int)cGlobals.myGameFlow.myScene[cGlobals.myGameFlow.gameSceneID].hotspot[i].rect[0], (int)cGlobals.myGameFlow.myScene[cGlobals.myGameFlow.gameSceneID].hotspot[i].rect[1]);
+                    hoRegion.setPosition(cGlobals.myGameFlow.myScene[cGlobals.myGameFlow.gameSceneID].hotspot[i].rect[0], cGlobals.myGameFlow.myScene[cGlobals.myGameFlow.gameSceneID].hotspot[i].rect[1]);
                     hoRegion.update();
 
                     // The effect is started only while it is idle, so calling this every frame
@@ -940,7 +940,7 @@ namespace HOGEngine
                 // using its own shared minigameRegion effect.
                 if (cGlobals.myGameFlow.myScene[cGlobals.myGameFlow.myScene[cGlobals.myGameFlow.gameSceneID].hotspot[i].sceneGoTo].sceneType == 3 && cGlobals.myGameFlow.myScene[cGlobals.myGameFlow.myScene[cGlobals.myGameFlow.gameSceneID].hotspot[i].sceneGoTo].isDone == 0 && cGlobals.myGameFlow.myScene[cGlobals.myGameFlow.myScene[cGlobals.myGameFlow.gameSceneID].hotspot[i].sceneGoTo].isDisabled == 0)
                 {
-                    minigameRegion.setPosition((int)cGlobals.myGameFlow.myScene[cGlobals.myGameFlow.gameSceneID].hotspot[i].rect[0], (int)cGlobals.myGameFlow.myScene[cGlobals.myGameFlow.gameSceneID].hotspot[i].rect[1]);
+                    minigameRegion.setPosition(cGlobals.myGameFlow.myScene[cGlobals.myGameFlow.gameSceneID].hotspot[i].rect[0], cGlobals.myGameFlow.myScene[cGlobals.myGameFlow.gameSceneID].hotspot[i].rect[1]);
                     minigameRegion.update();
 
                     if (minigameRegion.isStarted == 0)
@@ -1620,7 +1620,7 @@ namespace HOGEngine
                             {
                                 spriteSkipButton.Draw();
                                 Gorgon.Screen.FilledRectangle(25, 100, 118, 5, Color.DarkGray);
-                                Gorgon.Screen.FilledRectangle(25, 100, (int)cGlobals.myGameFlow.progressSkip*2, 5, Color.Orange);
+                                Gorgon.Screen.FilledRectangle(25, 100, cGlobals.myGameFlow.progressSkip*2, 5, Color.Orange);
                             }
 
                             // No cursor is drawn while the random-click penalty is active.
