@@ -22,11 +22,15 @@ namespace HOGEngine
 		public static cGui myGui = new cGui();
 		public static cMedia myMedia = new cMedia();
 
+		/// <summary>
+		/// Periods in seconds: one step of the hint button's charge, and the repeat of the star
+		/// burst on the charged hint button and on artefacts.
+		/// </summary>
 		public const int secRefillHint = 10;
 		public const int secStarAnimation = 10;
 		public const int secArtefactAnimation = 5;
 		/// <summary>
-		/// The seconds constants above are durations in seconds.
+		/// Milliseconds per step of a minigame's skip progress.
 		/// </summary>
 		public const int secSkip = 1000;
 		public static bool forceExit;

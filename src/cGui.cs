@@ -833,7 +833,7 @@ namespace HOGEngine
                 // The hint button fills one frame for each full 10 seconds that pass. Going from 0
                 // to 6 takes six such periods, so a little over a minute after hintTimer was last
                 // reset elsewhere.
-                if (hintTimer.Seconds > 10)
+                if (hintTimer.Seconds > cGlobals.secRefillHint)
                 {
                     hintStatus++;
                     // Frame 6 is the last "charging" frame and hintStatus is clamped there. Index
@@ -868,7 +868,7 @@ namespace HOGEngine
             if (hintStatus == 6)
             {
                 star.update();
-                if (starTimer.Seconds > 10)
+                if (starTimer.Seconds > cGlobals.secStarAnimation)
                 {
                     star.start(1);
                     starTimer.Reset();
@@ -903,7 +903,7 @@ namespace HOGEngine
 
                     // Every 5 seconds the sparkle is restarted. The timer is shared, so every
                     // artefact in the scene is on the same schedule.
-                    if (artefactTimer.Seconds > 5)
+                    if (artefactTimer.Seconds > cGlobals.secArtefactAnimation)
                     {
                         artefact.start(1);
                         artefactTimer.Reset();
@@ -1035,7 +1035,7 @@ namespace HOGEngine
             /* manage skip button */
             if (cGlobals.myGameFlow.myScene[cGlobals.myGameFlow.gameSceneID].sceneType == 3)
             {
-                if (cGlobals.myGameFlow.timerSkip.Milliseconds >= 1000)
+                if (cGlobals.myGameFlow.timerSkip.Milliseconds >= cGlobals.secSkip)
                 {
                     cGlobals.myGameFlow.progressSkip += 1;
                     cGlobals.myGameFlow.timerSkip.Reset();

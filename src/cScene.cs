@@ -15,8 +15,7 @@ namespace HOGEngine
     class cScene
     {
         /// <summary>
-        /// Used both as the default count of items to find and, in chooseHO, as the scene id of the
-        /// level 1 dressing room closet. Changing it changes both.
+        /// How many items chooseHO picks at random in a scene that has no fixed item to find.
         /// </summary>
         const int numberOfHOObjectsToBeFound = 12;
         Image imageBackground;
@@ -482,7 +481,7 @@ namespace HOGEngine
                         }
                     }
                 }
-                else if (cGlobals.myGameFlow.gameSceneID == numberOfHOObjectsToBeFound) //dressing room closet
+                else if (cGlobals.myGameFlow.gameSceneID == 12) //dressing room closet
                 {
                     hObject[45].isHO = 1;
                     objectsToBeFound++;
