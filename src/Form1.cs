@@ -1550,11 +1550,11 @@ namespace HOGEngine
                             else
                                 if (locationCheck == 0)
                                 {
-                                    int tempStoreAJ = cGlobals.myGameFlow.gameSceneID;
+                                    int oldSceneId = cGlobals.myGameFlow.gameSceneID;
                                     cGlobals.myGameFlow.gameSceneID = cGlobals.myGameFlow.myScene[cGlobals.myGameFlow.gameSceneID].hotspot[i].sceneGoTo;
                                     // previousSceneId is recorded only for direct moves, never for
                                     // redirects through jumpToScene.
-                                    cGlobals.myGameFlow.previousSceneId = tempStoreAJ;
+                                    cGlobals.myGameFlow.previousSceneId = oldSceneId;
 
                                     if (cGlobals.myGameFlow.myScene[cGlobals.myGameFlow.gameSceneID].sceneType == 1)
                                     {

@@ -190,9 +190,7 @@ namespace HOGEngine
 
             foreach (XmlNode n in nl)
             {
-                string n1 = n["phrase"].InnerText;
-
-                phrase[i] = n1;
+                phrase[i] = n["phrase"].InnerText;
                 i++;
             }
         }
@@ -635,23 +633,23 @@ namespace HOGEngine
                 mapPosX = (int)Math.Floor((cGlobals.mX - 400 + cGlobals.difResX) / 32.0);
                 mapPosY = (int)Math.Floor((cGlobals.mY - 160) / 32.0);
 
-                int chki;
+                int isCellTaken;
 
                 // Clicking the chest area (columns 0-6 of the bottom shelf) opens it only when
                 // those 28 cells of matrix3 are empty and no item is held.
                 if (mapPosX >= 0 && mapPosX <= 6 && mapPosY >= 10 && mapPosY <= 13)
                 {
-                    chki = 0;
+                    isCellTaken = 0;
                     for (int i = 0; i < 7; i++)
                     {
                         for (int j = 0; j < 4; j++)
                         {
                             if (matrix3[i, j] == 1)
-                            { chki = 1; }
+                            { isCellTaken = 1; }
                         }
                     }
 
-                    if (chki == 0 && myShelfObject[idSelectedObject].selected == 0)
+                    if (isCellTaken == 0 && myShelfObject[idSelectedObject].selected == 0)
                     { minigameStatus = 1; }
                 }
                 
@@ -708,23 +706,23 @@ namespace HOGEngine
 
                 // Drop on the top shelf. It is allowed only when the whole item fits inside rows
                 // 0-3 and columns 0-14 and every cell it would cover is free. The break leaves
-                // only the inner loop, but chki stays 1, so the drop is still refused.
+                // only the inner loop, but isCellTaken stays 1, so the drop is still refused.
                 if (myShelfObject[idSelectedObject].selected == 1 && mapPosX + myShelfObject[idSelectedObject].width <= 15 && mapPosY + myShelfObject[idSelectedObject].height <= 4)
                 {
-                    chki = 0;
+                    isCellTaken = 0;
                     for (int i = mapPosX; i < mapPosX + myShelfObject[idSelectedObject].width; i++)
                     {
                         for (int j = mapPosY; j < mapPosY + myShelfObject[idSelectedObject].height; j++)
                         {
                             if (matrix1[i, j] == 1)
                             {
-                                chki = 1;
+                                isCellTaken = 1;
                                 break;
                             }
                         }
                     }
 
-                    if (chki == 0)
+                    if (isCellTaken == 0)
                     {
                         myShelfObject[idSelectedObject].posX = mapPosX;
                         myShelfObject[idSelectedObject].posY = mapPosY;
@@ -737,20 +735,20 @@ namespace HOGEngine
                 // row 6 covers matrix2 rows 1-3.
                 if (myShelfObject[idSelectedObject].selected == 1 && mapPosX + myShelfObject[idSelectedObject].width <= 15 && mapPosY > 4 && mapPosY + myShelfObject[idSelectedObject].height <= 9)
                 {
-                    chki = 0;
+                    isCellTaken = 0;
                     for (int i = mapPosX; i < mapPosX + myShelfObject[idSelectedObject].width; i++)
                     {
                         for (int j = mapPosY - 5; j < (mapPosY - 5) + myShelfObject[idSelectedObject].height; j++)
                         {
                             if (matrix2[i, j] == 1)
                             {
-                                chki = 1;
+                                isCellTaken = 1;
                                 break;
                             }
                         }
                     }
 
-                    if (chki == 0)
+                    if (isCellTaken == 0)
                     {
                         myShelfObject[idSelectedObject].posX = mapPosX;
                         myShelfObject[idSelectedObject].posY = mapPosY;
@@ -761,20 +759,20 @@ namespace HOGEngine
                 // Same drop test for the bottom shelf, with rows shifted by 10 into matrix3.
                 if (myShelfObject[idSelectedObject].selected == 1 && mapPosX + myShelfObject[idSelectedObject].width <= 15 && mapPosY > 9 && mapPosY + myShelfObject[idSelectedObject].height <= 14)
                 {
-                    chki = 0;
+                    isCellTaken = 0;
                     for (int i = mapPosX; i < mapPosX + myShelfObject[idSelectedObject].width; i++)
                     {
                         for (int j = mapPosY - 10; j < (mapPosY - 10) + myShelfObject[idSelectedObject].height; j++)
                         {
                             if (matrix3[i, j] == 1)
                             {
-                                chki = 1;
+                                isCellTaken = 1;
                                 break;
                             }
                         }
                     }
 
-                    if (chki == 0)
+                    if (isCellTaken == 0)
                     {
                         myShelfObject[idSelectedObject].posX = mapPosX;
                         myShelfObject[idSelectedObject].posY = mapPosY;
