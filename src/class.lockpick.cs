@@ -46,7 +46,6 @@ namespace HOGEngine
             for (int i = 0; i < 6; i++)
             {
                 bulletState[i] = 0;
-                bulletState[i] = 0;
             }
         }
 
